@@ -759,12 +759,12 @@ namespace MyCalc
                     {
                         if (Temp.Count != 0)
                         {
-                            // Pops only when the incoming operator is not strictly higher, so
+                            // Keeps popping while the incoming operator is not strictly higher, so
                             // equal priorities pop, which makes "+", "-", "*", "/" and "%"
                             // left-associative. For "2-3+4" the "-" is popped before "+" is
                             // pushed, giving 2 3 - 4 +. A "(" on top has priority 0, so nothing is
                             // popped past it.
-                            if (!major(Array[i], Temp[Temp.Count - 1]))
+                            while (Temp.Count != 0 && !major(Array[i], Temp[Temp.Count - 1]))
                             {
                                 Operator.Add(Temp[Temp.Count - 1]);
                                 ExpList.Add(1);

@@ -44,6 +44,9 @@ namespace MyCalc.Tests
             {
                 Assert.Equal("7", Execute(form, "1+2*3"));
                 Assert.Equal("成型：1 + 2 * 3" + Environment.NewLine + "RPN：1 2 3 * + ", Find<TextBox>(form, "textBoxRPN").Text);
+                //演算子が二つ続けて取り出される式
+                Assert.Equal("-1", Execute(form, "1-2*3+4"));
+                Assert.EndsWith("RPN：1 2 3 * - 4 + ", Find<TextBox>(form, "textBoxRPN").Text);
             }
         }
 
