@@ -1221,6 +1221,7 @@ namespace MyCalc
                 case "^":
                     n = 40;
                     break;
+                case "∓":
                 case "root":
                 case "ln":
                 case "log":
@@ -1237,7 +1238,6 @@ namespace MyCalc
                 case "%":
                     n = 20;
                     break;
-                case "∓":
                 case "+":
                 case "-":
                     n = 10;

@@ -47,6 +47,8 @@ namespace MyCalc.Tests
                 //演算子が二つ続けて取り出される式
                 Assert.Equal("-1", Execute(form, "1-2*3+4"));
                 Assert.EndsWith("RPN：1 2 3 * - 4 + ", Find<TextBox>(form, "textBoxRPN").Text);
+                //演算子の直後のマイナスは「∓」になり、次の値だけを負にする
+                Assert.Equal("-6", Execute(form, "2*-3"));
             }
         }
 
