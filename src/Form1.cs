@@ -189,8 +189,9 @@ namespace MyCalc
             while (N > 0)
             {
                 int R = 0, z = 0;
-                // Finds the end of the exponent: the first non-digit at bracket depth 0. If none
-                // is found, R is the last index and the ")" is appended.
+                // Finds the end of the exponent: the first non-digit at bracket depth 0, where a
+                // "∓" right after "^" belongs to the exponent. If none is found, R is the last
+                // index and the ")" is appended.
                 for (int i = N + 1; i < Expression.Length; i++)
                 {
                     R = i;
@@ -206,7 +207,7 @@ namespace MyCalc
                         z -= 1;
                     }
 
-                    if (!isNumberChar(S) && z == 0)
+                    if (!isNumberChar(S) && z == 0 && !(i == N + 1 && S == "∓"))
                     {
                         break;
                     }
@@ -763,8 +764,8 @@ namespace MyCalc
                             // equal priorities pop, which makes "+", "-", "*", "/" and "%"
                             // left-associative. For "2-3+4" the "-" is popped before "+" is
                             // pushed, giving 2 3 - 4 +. A "(" on top has priority 0, so nothing is
-                            // popped past it.
-                            while (Temp.Count != 0 && !major(Array[i], Temp[Temp.Count - 1]))
+                            // popped past it. A "∓" has no left operand, so it pops nothing.
+                            while (Temp.Count != 0 && Array[i] != "∓" && !major(Array[i], Temp[Temp.Count - 1]))
                             {
                                 Operator.Add(Temp[Temp.Count - 1]);
                                 ExpList.Add(1);

@@ -49,6 +49,8 @@ namespace MyCalc.Tests
                 Assert.EndsWith("RPN：1 2 3 * - 4 + ", Find<TextBox>(form, "textBoxRPN").Text);
                 //演算子の直後のマイナスは「∓」になり、次の値だけを負にする
                 Assert.Equal("-6", Execute(form, "2*-3"));
+                //累乗の直後のマイナスは指数に付く
+                Assert.Equal("0.5", Execute(form, "2^-1"));
             }
         }
 
