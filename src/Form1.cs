@@ -282,14 +282,14 @@ namespace MyCalc
             textBoxResult.Text = "";
             // calc leaves exactly one value when the expression is well formed. An empty stack
             // means either no input or a rejected operation, and more than one value means
-            // operands were left over.
+            // operands were left over; only no input asks for an expression.
             if (Result.Count == 1)
             {
                 textBoxResult.Text = Result[0].ToString();
             }
             else
             {
-                if (Result.Count == 0)
+                if (Result.Count == 0 && Expression == "")
                 {
                     textBoxResult.Text = "上のテキストボックスに式を入力してください。";
                 }

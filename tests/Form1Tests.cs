@@ -125,8 +125,8 @@ namespace MyCalc.Tests
 
         [Theory]
         [InlineData("", "上のテキストボックスに式を入力してください。")]
-        [InlineData("1/0", "上のテキストボックスに式を入力してください。")]
-        [InlineData("2.5!", "上のテキストボックスに式を入力してください。")]
+        [InlineData("1/0", "Error")]
+        [InlineData("2.5!", "Error")]
         [InlineData("3!2", "Error")]
         public void エラー(string expression, string result)
         {
