@@ -385,7 +385,7 @@ namespace MyCalc
         {
             // Wraps each run of operands joined by "･" in brackets, so that it binds tighter than
             // the operators around it, for example 3*3･9･2*8 becomes 3*(3･9･2)*8.
-            if (Expression.Length >= ".".Length + 2)
+            if (Expression.Length >= "･".Length + 2)
             {
                 for (int i = 1; i < Expression.Length - "･".Length; i++)
                 {
