@@ -739,7 +739,7 @@ namespace MyCalc
                         // Pops operators into the output until the matching "(" is reached; the
                         // "(" itself is removed but never emitted. If no "(" is on the stack,
                         // every remaining operator is emitted.
-                        for (int k = Temp.Count - 1; k >= 0; k += -1)
+                        for (int k = Temp.Count - 1; k >= 0; k--)
                         {
                             string c = Temp[k];
                             Temp.RemoveAt(k);
@@ -779,7 +779,7 @@ namespace MyCalc
             }
             // Whatever is still stacked is emitted top first, which also emits any unmatched "("
             // as an operator token; calc skips it through its default case.
-            for (int k = Temp.Count - 1; k >= 0; k += -1)
+            for (int k = Temp.Count - 1; k >= 0; k--)
             {
                 Operator.Add(Temp[k]);
                 ExpList.Add(1);
